@@ -66,7 +66,7 @@ public class DemoEnemyHealth1 : MonoBehaviour {
 			// Start is replaced as soon as the player comes within 200 units.
 			health=count;
 
-			if(PlayerCollision.playerhealth >0 && !control_Manager.gameFailed && !GameButtonClick.isPause && !Gun_Camera_CS.Camera_Flag)
+			if(PlayerCollision.playerhealth >0 && !control_Manager.gameFailed && !ButtonClick.isPause && !Gun_Camera_CS.Camera_Flag)
 			{
 			}
 		}

@@ -32,7 +32,7 @@ public class health : MonoBehaviour
    
 
         // Only render the player health bar if there's health
-        if (PlayerCollision.playerhealth > 0 && control_Manager.gameFailed == false && GameButtonClick.isPause==false)
+        if (PlayerCollision.playerhealth > 0 && control_Manager.gameFailed == false && ButtonClick.isPause==false)
         {
             GUI.DrawTexture(PlayerRectBG, PlayerClockBG);			// First render the background clock texture
 

@@ -1,0 +1,27 @@
+using UnityEngine;
+using Xunit;
+
+// The tests share the engine stand-in's static state.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public class ExitDialogTests
+{
+	[Fact]
+	public void EscapeShowsTheDialogAndNoHidesIt()
+	{
+		Host.Reset();
+		new GameObject("ExitDialog").AddComponent<exitDialog>();
+		Host.Frame();
+		Assert.DoesNotContain(Host.Gui, d => d.kind == "box");
+
+		Host.Key(KeyCode.Escape);
+		Host.Frame();
+		Assert.Contains(Host.Gui, d => d.kind == "box");
+
+		Host.Click(560, 330);
+		Host.Frame();
+		Host.Frame();
+		Assert.DoesNotContain(Host.Gui, d => d.kind == "box");
+		Assert.False(Host.QuitRequested);
+	}
+}
