@@ -10,7 +10,7 @@ public class ExitDialogTests
 	public void EscapeShowsTheDialogAndNoHidesIt()
 	{
 		Host.Reset();
-		new GameObject("ExitDialog").AddComponent<exitDialog>();
+		Scenes.Build("bike", 0);
 		Host.Frame();
 		Assert.DoesNotContain(Host.Gui, d => d.kind == "box");
 

@@ -36,6 +36,7 @@ public class GameGUI:MonoBehaviour{
 		
     	public CameraSmoothFollow cameraScript,cameraScript2;
     	
+		public string Scoreoid_URL="https://api.scoreoid.com/v1/";
 		private string Scoreoid_GameID="YOUR_SCOREOID_GAME_ID";
     	private string Scoreoid_API_Key="YOUR_SCOREOID_API_KEY";
 
@@ -578,7 +579,7 @@ public class GameGUI:MonoBehaviour{
 	
 	public virtual IEnumerator  CreatePlayer( string PName  ) {
 		
-		string url="https://api.scoreoid.com/v1/createPlayer";
+		string url=Scoreoid_URL+"createPlayer";
 						WWWForm form = new WWWForm();
 						form.AddField("api_key",Scoreoid_API_Key);
 						form.AddField("game_id",Scoreoid_GameID);
@@ -631,7 +632,7 @@ public class GameGUI:MonoBehaviour{
 	public virtual IEnumerator  SendScore( string PName) {
 		
 		Debug.Log("Sending Score");
-		string url="https://api.scoreoid.com/v1/createScore";
+		string url=Scoreoid_URL+"createScore";
 						WWWForm form = new WWWForm();
 						form.AddField("api_key",Scoreoid_API_Key);
 						form.AddField("game_id",Scoreoid_GameID);
@@ -656,7 +657,7 @@ public class GameGUI:MonoBehaviour{
 	
 	
 	public virtual IEnumerator  GetPlayer() {
-		string url="https://api.scoreoid.com/v1/getPlayer";
+		string url=Scoreoid_URL+"getPlayer";
 						WWWForm form = new WWWForm();
 						form.AddField("api_key",Scoreoid_API_Key);
 						form.AddField("game_id",Scoreoid_GameID);
@@ -679,7 +680,7 @@ public class GameGUI:MonoBehaviour{
 	
 	public virtual IEnumerator  GetBestScore()
 	{
-	string url="https://api.scoreoid.com/v1/getLeaderboards";
+	string url=Scoreoid_URL+"getLeaderboards";
 						WWWForm form = new WWWForm();
 						form.AddField("api_key",Scoreoid_API_Key);
 						form.AddField("game_id",Scoreoid_GameID);
