@@ -13,6 +13,8 @@ static class Program
 	{
 		string game = args.Length > 0 ? args[0] : "bike";
 		Scenes.Build(game, args.Length > 1 ? int.Parse(args[1]) : game == "bike" ? 1 : 0);
+		// The scene shows its first frame, as Unity's does, before the user's input.
+		Host.Frame();
 		PrintEvents();
 		string line;
 		while (!Host.QuitRequested && (line = Console.ReadLine()) != null)

@@ -7,11 +7,9 @@ using Xunit;
 public class ExitDialogTests
 {
 	[Fact]
-	public void EscapeShowsTheDialogAndNoHidesIt()
+	public void EscapeShowsTheDialogNoHidesItYesQuits()
 	{
-		Host.Reset();
-		Scenes.Build("bike", 0);
-		Host.Frame();
+		Play.Start("bike", 0);
 		Assert.DoesNotContain(Host.Gui, d => d.kind == "box");
 
 		Host.Key(KeyCode.Escape);
@@ -23,5 +21,11 @@ public class ExitDialogTests
 		Host.Frame();
 		Assert.DoesNotContain(Host.Gui, d => d.kind == "box");
 		Assert.False(Host.QuitRequested);
+
+		Host.Key(KeyCode.Escape);
+		Host.Frame();
+		Host.Click(350, 320);
+		Host.Frame();
+		Assert.True(Host.QuitRequested);
 	}
 }
