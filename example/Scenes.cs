@@ -221,7 +221,8 @@ public static class Scenes
 		GameObject player = Obj("PlayerTank");
 		player.AddComponent<PlayerCollision>();
 		Obj("MainCamera", 0, 5, -10).AddComponent<Camera>();
-		GameObject fx = Obj("Explosion", active: false), turretFx = Obj("TurretExplosion", active: false);
+		// The effect prefabs are active, as prefab assets are: they hold no scripts.
+		GameObject fx = Obj("Explosion", 0, -100, 0), turretFx = Obj("TurretExplosion", 0, -100, 0);
 		EnemyHealth[] enemies = Enumerable.Range(1, KillTarget[n]).Select(i => Tank<EnemyHealth>("Enemy" + i, 40 * i, player, fx, turretFx)).ToArray();
 		foreach (EnemyHealth e in enemies) e.healthCube = Obj("HealthBar", 0, 3, 0, e.gameObject);
 		if (n == 1) Demo(player, fx, turretFx, enemies);

@@ -80,9 +80,7 @@ public class ButtonClick : MonoBehaviour {
 		if (async != null)
 		{
 			loadSlider.value = async.progress;
-			// The multiply and divide by 100 cancel, so progress is still 0..1; the int cast then
-			// gives 0 for anything under 1, and the label reads "0%" until the load completes.
-			var progress = loadSlider.value * 100 /100;
+			var progress = loadSlider.value * 100;
 			var up = (int)(progress);
 			LoadText.text = ""+up+"%";
 		}

@@ -130,6 +130,7 @@ public class DemoEnemyHealth1 : MonoBehaviour {
 		}
 	}
 	void startGame1(){
+		StartGsme.SetActive(true);
 	}
 	void DelayDest()
 	{

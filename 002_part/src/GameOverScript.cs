@@ -34,10 +34,13 @@ public class GameOverScript : MonoBehaviour {
         switch (btnName)
         {
             case "Replay":
+                Application.LoadLevel(Application.loadedLevel);
                 break;
             case "Home":
+                Application.LoadLevel(0);
                 break;
             case "Next":
+                Application.LoadLevel(Application.loadedLevel + 1);
                 break;
         }
     }
