@@ -64,16 +64,7 @@ static class Program
 		Host.Events.Clear();
 	}
 
-	// By name or path: an active object first, else any.
-	static GameObject Find(string name)
-	{
-		return GameObject.Find(name) ?? Host.Objects.FirstOrDefault(g => ("/" + Path(g)).EndsWith("/" + name)) ?? throw new Exception("no object " + name);
-	}
-
-	static string Path(GameObject g)
-	{
-		return g.transform.parent == null ? g.name : Path(g.transform.parent.gameObject) + "/" + g.name;
-	}
+	static GameObject Find(string name) { return Host.Find(name) ?? throw new Exception("no object " + name); }
 
 	static void Show(GameObject g)
 	{

@@ -23,11 +23,7 @@ static class Play
 		Start("bike", scene);
 	}
 
-	/// <summary>By name or path: an active object first, else any.</summary>
-	public static GameObject Find(string name)
-	{
-		return GameObject.Find(name) ?? Host.Objects.FirstOrDefault(g => g.name == name);
-	}
+	public static GameObject Find(string name) { return Host.Find(name); }
 
 	public static T Get<T>(string name) { return Find(name).GetComponent<T>(); }
 

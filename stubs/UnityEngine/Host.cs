@@ -60,6 +60,17 @@ namespace UnityEngine
 		/// <summary>Every live object, active or not.</summary>
 		public static IEnumerable<GameObject> Objects { get { return objects.Where(g => g); } }
 
+		/// <summary>By name or path: an active object first, else any; null when there is none.</summary>
+		public static GameObject Find(string name)
+		{
+			return GameObject.Find(name) ?? Objects.FirstOrDefault(g => ("/" + Path(g)).EndsWith("/" + name));
+		}
+
+		static string Path(GameObject g)
+		{
+			return g.transform.parent == null ? g.name : Path(g.transform.parent.gameObject) + "/" + g.name;
+		}
+
 		/// <summary>Clears the scene, the input, the events and the time scale: a fresh start.</summary>
 		public static void Reset()
 		{
@@ -133,7 +144,7 @@ namespace UnityEngine
 			return components.OfType<Behaviour>().ToList().Where(b => b && b.started && b.enabled && b.gameObject.activeInHierarchy);
 		}
 
-		static void Message(string name) { foreach (Behaviour b in Live()) if (b) Call(b, name); }
+		static void Message(string name) { foreach (Behaviour b in Live()) Call(b, name); }
 
 		static void Destroys()
 		{
