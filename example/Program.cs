@@ -12,7 +12,7 @@ static class Program
 	static void Main(string[] args)
 	{
 		string game = args.Length > 0 ? args[0] : "bike";
-		Scenes.Build(game, args.Length > 1 ? int.Parse(args[1]) : game == "bike" ? 1 : 0);
+		Scenes.Build(game, args.Length > 1 ? int.Parse(args[1]) : game == "bike" ? 1 : 0, args.Length > 2 ? args[2] : "HayabusaBike");
 		// The scene shows its first frame, as Unity's does, before the user's input.
 		Host.Frame();
 		PrintEvents();
@@ -66,12 +66,40 @@ static class Program
 
 	static GameObject Find(string name) { return Host.Find(name) ?? throw new Exception("no object " + name); }
 
+	// The object and its children, one line each, with one more line for each engine component
+	// that shows or sounds.
 	static void Show(GameObject g)
 	{
-		string s = g.name + ": " + (g.activeInHierarchy ? "active" : "inactive") + ", position " + g.transform.position;
-		if (g.GetComponent<Text>() is Text t) s += ", text \"" + t.text + "\" " + (t.enabled ? "enabled" : "disabled");
-		if (g.GetComponent<TextMesh>() is TextMesh m) s += ", text \"" + m.text + "\"";
-		if (g.GetComponent<Slider>() is Slider slider) s += ", value " + slider.value.ToString(CultureInfo.InvariantCulture);
-		Console.WriteLine(s);
+		foreach (Component c in g.GetComponentsInChildren(typeof(Component)))
+		{
+			string s = c is Transform t ? Line(t) : "  " + c.GetType().Name + ": " + Describe(c);
+			if (!s.EndsWith(": ")) Console.WriteLine(s);
+		}
 	}
+
+	static string Line(Transform t)
+	{
+		GameObject g = t.gameObject;
+		string s = g.name + ": " + (g.activeInHierarchy ? "active" : "inactive") + ", position " + t.position + ", rotation " + t.eulerAngles + ", scale " + t.localScale;
+		if (g.GetComponent<Text>() is Text text) s += ", text \"" + text.text + "\" " + (text.enabled ? "enabled" : "disabled");
+		if (g.GetComponent<TextMesh>() is TextMesh m) s += ", text \"" + m.text + "\"";
+		if (g.GetComponent<Slider>() is Slider slider) s += ", value " + N(slider.value);
+		return s;
+	}
+
+	static string Describe(Component c)
+	{
+		switch (c)
+		{
+			case Rigidbody r: return "velocity " + r.velocity;
+			case Animation a: return "playing " + string.Join(", ", a.Cast<AnimationState>().Where(st => a.IsPlaying(st.name)).Select(st => st.name + " at speed " + N(st.speed)).DefaultIfEmpty("nothing"));
+			case AudioSource au: return "played " + (au.lastPlayed ? au.lastPlayed.name : "nothing") + ", volume " + N(au.volume) + ", pitch " + N(au.pitch);
+			case MotionBlur b: return (b.enabled ? "on" : "off") + ", amount " + N(b.blurAmount);
+			case WheelCollider w: return "steer " + N(w.steerAngle) + ", motor " + N(w.motorTorque) + ", brake " + N(w.brakeTorque);
+			case Renderer r: return string.Join(", ", r.materials.SelectMany(m => m.offsets.Select(o => o.Key + " offset " + o.Value).Concat(m.floats.Select(f => f.Key + " " + N(f.Value)))));
+			default: return "";
+		}
+	}
+
+	static string N(float f) { return f.ToString("0.##", CultureInfo.InvariantCulture); }
 }

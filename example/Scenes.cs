@@ -29,9 +29,11 @@ public static class Scenes
 		else throw new ArgumentException("unknown game " + game + ": bike or tank");
 	}
 
-	/// <summary>Builds scene n of the game now.</summary>
-	public static void Build(string game, int n)
+	/// <summary>Builds scene n of the game now; a ride rides the given bike, GameControl.PlayerBike.</summary>
+	public static void Build(string game, int n, string bike = "HayabusaBike")
 	{
+		if (!Bikes.Take(4).Contains(bike)) throw new ArgumentException("unknown bike " + bike + ": " + string.Join(", ", Bikes.Take(4)));
+		GameControl.PlayerBike = bike;
 		Use(game);
 		Host.Load(n);
 	}

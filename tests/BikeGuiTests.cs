@@ -60,6 +60,8 @@ public class BikeGuiTests
 		Play.Ride();
 		Assert.Equal(2, Host.Gui.Count(d => d.text == "0"));
 		Host.Collide(Play.Find("Boost"), "BodyCollider", true);
+		// The pickup is hidden at once: a second report in the same frame reaches nothing.
+		Assert.Throws<InvalidOperationException>(() => Host.Collide(Play.Find("Boost"), "BodyCollider", true));
 		Assert.Equal(105, GameControl.Speed);
 		Assert.Equal((1, 5), (GameControl.score, GameControl.coins));
 		Assert.True(Play.Get<MotionBlur>("Camera").enabled && Play.Get<MotionBlur>("Camera2").enabled);

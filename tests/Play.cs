@@ -6,11 +6,11 @@ using UnityEngine;
 static class Play
 {
 	/// <summary>A fresh start: an empty scene, no input, no stored prefs.</summary>
-	public static void Start(string game, int scene)
+	public static void Start(string game, int scene, string bike = "HayabusaBike")
 	{
 		Host.Reset();
 		PlayerPrefs.DeleteAll();
-		Scenes.Build(game, scene);
+		Scenes.Build(game, scene, bike);
 		Host.Frame();
 	}
 
@@ -19,8 +19,7 @@ static class Play
 	{
 		foreach (string f in new[] { "DollarsCount", "BoostBars", "BoostBarsCount" }) Static<GameGUI>(f, 0);
 		Static<GameGUI>("BoostCountText", "0x");
-		GameControl.PlayerBike = bike;
-		Start("bike", scene);
+		Start("bike", scene, bike);
 	}
 
 	public static GameObject Find(string name) { return Host.Find(name); }

@@ -112,8 +112,9 @@ namespace UnityEngine
 
 	public class Material : Object
 	{
-		readonly Dictionary<string, float> floats = new Dictionary<string, float>();
-		readonly Dictionary<string, Vector2> offsets = new Dictionary<string, Vector2>();
+		/// <summary>The shader values and texture offsets set, for the host to show.</summary>
+		public readonly Dictionary<string, float> floats = new Dictionary<string, float>();
+		public readonly Dictionary<string, Vector2> offsets = new Dictionary<string, Vector2>();
 		public Texture mainTexture { get; set; }
 		public void SetFloat(string propertyName, float value) { floats[propertyName] = value; }
 		public float GetFloat(string propertyName) { floats.TryGetValue(propertyName, out float v); return v; }

@@ -164,9 +164,11 @@ namespace UnityEngine
 		}
 
 		/// <summary>The physics engine's report: obj collides with (OnCollisionEnter) or enters the
-		/// trigger of (OnTriggerEnter) the collider of the object named other.</summary>
+		/// trigger of (OnTriggerEnter) the collider of the object named other. It reports nothing for
+		/// an inactive object.</summary>
 		public static void Collide(GameObject obj, string other, bool trigger)
 		{
+			if (!obj.activeInHierarchy) throw new InvalidOperationException(obj.name + " is inactive: the physics engine reports no collision for it");
 			GameObject o = GameObject.Find(other);
 			bool made = o == null;
 			if (made) o = new GameObject(other);
