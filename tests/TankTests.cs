@@ -6,11 +6,11 @@ using Xunit;
 
 public class TankTests
 {
-	static void Tank(int scene)
+	static void Tank(int scene) { Play.Start("tank", scene); }
+
+	static void HitPlayer(int times)
 	{
-		MenuManager1.IsSetting = false;
-		PlayerCollision.playerhealth = 100;
-		Play.Start("tank", scene);
+		for (int i = 0; i < times; i++) Host.Collide(Play.Find("PlayerTank"), "Bullet_AP", false);
 	}
 
 	static void Press(string method, string arg = null) { Play.Find("ButtonClick").SendMessage(method, arg); }
@@ -55,6 +55,20 @@ public class TankTests
 		Press("SettingOff");
 		Press("more");
 		Assert.StartsWith("open url: https://", Host.Events.Last());
+	}
+
+	[Fact]
+	public void TheSettingsFlagEndsWithTheMenuItWasSetIn()
+	{
+		Tank(0);
+		Press("Setting");
+		Press("Mission1Start");
+		Play.Run(1);
+		Press("Menu");
+		Play.Run(2 * Host.Step);
+		Press("Enter");
+		Host.Frame();
+		Assert.True(Shown("MissionPanel"));
 	}
 
 	[Theory]
@@ -181,7 +195,7 @@ public class TankTests
 		Assert.True(Shown("LevelCompletePanel") && !Shown("GameOverPanel"));
 		Play.Find("GameOver").SendMessage("OnActionUp", "Next");
 		Host.Frame();
-		Assert.Equal(mission < 6 ? mission + 1 : mission, Application.loadedLevel);
+		Assert.Equal(mission < 6 ? mission + 1 : 0, Application.loadedLevel);
 	}
 
 	[Fact]
@@ -222,19 +236,24 @@ public class TankTests
 	public void TheHealthBarFollowsThePlayersHealthAndHidesOnFailure()
 	{
 		Tank(3);
-		PlayerCollision.playerhealth = 50;
+		HitPlayer(2);
 		Host.Frame();
 		Assert.Equal(76, Host.Gui.Single(d => d.text == "PlayerClockFG").rect.width, 3);
-		control_Manager.gameFailed = true;
+		HitPlayer(2);
 		Host.Frame();
+		Assert.True(control_Manager.gameFailed);
 		Assert.False(Play.Drew("PlayerClockBG"));
+		// A restarted mission starts whole.
+		Play.Find("ButtonClick").SendMessage("Restart");
+		Play.Run(2 * Host.Step);
+		Assert.Equal(152, Host.Gui.Single(d => d.text == "PlayerClockFG").rect.width, 3);
 	}
 
 	[Fact]
 	public void AFailedMissionShowsGameOverAndItsButtonsWork()
 	{
 		Tank(4);
-		control_Manager.gameFailed = true;
+		HitPlayer(4);
 		Play.Run(2 * Host.Step);
 		Assert.Equal(1, PlayerPrefs.GetInt("isGameOver"));
 		Assert.True(Shown("GameOverPanel") && !Shown("LevelCompletePanel"));

@@ -40,7 +40,8 @@ public class GameOverScript : MonoBehaviour {
                 Application.LoadLevel(0);
                 break;
             case "Next":
-                Application.LoadLevel(Application.loadedLevel + 1);
+                // After the last mission, mission 6, Next goes back to the menu.
+                Application.LoadLevel(Application.loadedLevel < 6 ? Application.loadedLevel + 1 : 0);
                 break;
         }
     }

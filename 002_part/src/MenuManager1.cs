@@ -21,6 +21,7 @@ public class MenuManager1 : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		isMenu = true;
+		IsSetting = false;
 		menuShown = MenuPanel.activeSelf;
 		missionShown = MissionPanel.activeSelf;
 	}
