@@ -12,7 +12,7 @@ static class Program
 	static void Main(string[] args)
 	{
 		string game = args.Length > 0 ? args[0] : "bike";
-		Scenes.Build(game, args.Length > 1 ? int.Parse(args[1]) : game == "bike" ? 1 : 0, args.Length > 2 ? args[2] : "HayabusaBike");
+		Scenes.Build(game, args.Length > 1 ? int.Parse(args[1]) : game == "bike" ? 1 : 0, args.Length > 2 ? args[2] : null);
 		// The scene shows its first frame, as Unity's does, before the user's input.
 		Host.Frame();
 		PrintEvents();
@@ -71,10 +71,8 @@ static class Program
 	static void Show(GameObject g)
 	{
 		foreach (Component c in g.GetComponentsInChildren(typeof(Component)))
-		{
-			string s = c is Transform t ? Line(t) : "  " + c.GetType().Name + ": " + Describe(c);
-			if (!s.EndsWith(": ")) Console.WriteLine(s);
-		}
+			if (c is Transform t) Console.WriteLine(Line(t));
+			else if (Describe(c) is string d && d != "") Console.WriteLine("  " + c.GetType().Name + ": " + d);
 	}
 
 	static string Line(Transform t)
@@ -97,7 +95,7 @@ static class Program
 			case MotionBlur b: return (b.enabled ? "on" : "off") + ", amount " + N(b.blurAmount);
 			case WheelCollider w: return "steer " + N(w.steerAngle) + ", motor " + N(w.motorTorque) + ", brake " + N(w.brakeTorque);
 			case Renderer r: return string.Join(", ", r.materials.SelectMany(m => m.offsets.Select(o => o.Key + " offset " + o.Value).Concat(m.floats.Select(f => f.Key + " " + N(f.Value)))));
-			default: return "";
+			default: return null;
 		}
 	}
 

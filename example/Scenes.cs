@@ -29,9 +29,11 @@ public static class Scenes
 		else throw new ArgumentException("unknown game " + game + ": bike or tank");
 	}
 
-	/// <summary>Builds scene n of the game now; a ride rides the given bike, GameControl.PlayerBike.</summary>
-	public static void Build(string game, int n, string bike = "HayabusaBike")
+	/// <summary>Builds scene n of the game now; a ride rides the given bike, GameControl.PlayerBike
+	/// (the first, HayabusaBike, when none is given).</summary>
+	public static void Build(string game, int n, string bike = null)
 	{
+		bike = bike ?? Bikes[0];
 		if (!Bikes.Take(4).Contains(bike)) throw new ArgumentException("unknown bike " + bike + ": " + string.Join(", ", Bikes.Take(4)));
 		GameControl.PlayerBike = bike;
 		Use(game);

@@ -6,7 +6,7 @@ using UnityEngine;
 static class Play
 {
 	/// <summary>A fresh start: an empty scene, no input, no stored prefs.</summary>
-	public static void Start(string game, int scene, string bike = "HayabusaBike")
+	public static void Start(string game, int scene, string bike = null)
 	{
 		Host.Reset();
 		PlayerPrefs.DeleteAll();

@@ -8,9 +8,9 @@ public class TankTests
 {
 	static void Tank(int scene) { Play.Start("tank", scene); }
 
-	static void HitPlayer(int times)
+	static void Hit(string tank, int times)
 	{
-		for (int i = 0; i < times; i++) Host.Collide(Play.Find("PlayerTank"), "Bullet_AP", false);
+		for (int i = 0; i < times; i++) Host.Collide(Play.Find(tank), "Bullet_AP", false);
 	}
 
 	static void Press(string method, string arg = null) { Play.Find("ButtonClick").SendMessage(method, arg); }
@@ -19,7 +19,7 @@ public class TankTests
 
 	static void Kill(string enemy)
 	{
-		for (int i = 0; i < 4; i++) Host.Collide(Play.Find(enemy), "Bullet_AP", false);
+		Hit(enemy, 4);
 		Play.Run(1.4f);
 	}
 
@@ -167,7 +167,7 @@ public class TankTests
 		Assert.Equal(2.8f, bar.localScale.x);
 		foreach (float scale in new[] { 2.1f, 1.4f, 0.7f })
 		{
-			Host.Collide(Play.Find("Enemy1"), "Bullet_AP", false);
+			Hit("Enemy1", 1);
 			Host.Frame();
 			Assert.Equal(scale, bar.localScale.x);
 		}
@@ -206,7 +206,7 @@ public class TankTests
 		control_Manager.AutoControl = true;
 		Host.Frame();
 		Assert.True(Shown("DemoTank") && !Shown("Enemy1") && !Shown("Enemy2"));
-		Host.Collide(Play.Find("DemoTank"), "Bullet_AP", false);
+		Hit("DemoTank", 1);
 		Play.Run(1.8f);
 		Assert.Equal((1, false), (PlayerPrefs.GetInt("DemoFinish"), control_Manager.AutoControl));
 		Assert.True(Shown("StartGsme") && Shown("Enemy1"));
@@ -236,15 +236,15 @@ public class TankTests
 	public void TheHealthBarFollowsThePlayersHealthAndHidesOnFailure()
 	{
 		Tank(3);
-		HitPlayer(2);
+		Hit("PlayerTank", 2);
 		Host.Frame();
 		Assert.Equal(76, Host.Gui.Single(d => d.text == "PlayerClockFG").rect.width, 3);
-		HitPlayer(2);
+		Hit("PlayerTank", 2);
 		Host.Frame();
 		Assert.True(control_Manager.gameFailed);
 		Assert.False(Play.Drew("PlayerClockBG"));
 		// A restarted mission starts whole.
-		Play.Find("ButtonClick").SendMessage("Restart");
+		Press("Restart");
 		Play.Run(2 * Host.Step);
 		Assert.Equal(152, Host.Gui.Single(d => d.text == "PlayerClockFG").rect.width, 3);
 	}
@@ -253,7 +253,7 @@ public class TankTests
 	public void AFailedMissionShowsGameOverAndItsButtonsWork()
 	{
 		Tank(4);
-		HitPlayer(4);
+		Hit("PlayerTank", 4);
 		Play.Run(2 * Host.Step);
 		Assert.Equal(1, PlayerPrefs.GetInt("isGameOver"));
 		Assert.True(Shown("GameOverPanel") && !Shown("LevelCompletePanel"));
