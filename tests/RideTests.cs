@@ -11,11 +11,11 @@ public class RideTests
 	static GameObject[] Traffic() { return Host.Objects.Where(g => g.name.EndsWith("(Clone)") && g.activeSelf && !g.name.Contains("Ragdoll")).ToArray(); }
 
 	[Theory]
-	[InlineData("HayabusaBike", "RearWheeling")]
-	[InlineData("HayabusaBikeBlue", "RearWheeling")]
-	[InlineData("HarleyVRodDef", null)]
-	[InlineData("HarleyVRodRed", null)]
-	public void TheChosenBikeRidesWithTrafficSteeringBrakeAndWheelie(string bike, string wheelie)
+	[InlineData("HayabusaBike", "RearWheeling", 2.4f)]
+	[InlineData("HayabusaBikeBlue", "RearWheeling", 2.4f)]
+	[InlineData("HarleyVRodDef", null, 2.7f)]
+	[InlineData("HarleyVRodRed", null, 2.2f)]
+	public void TheChosenBikeRidesWithTrafficSteeringBrakeAndWheelie(string bike, string wheelie, float steer)
 	{
 		Play.Ride(bike);
 		Assert.Equal(new[] { bike }, new[] { "HayabusaBike", "HayabusaBikeBlue", "HarleyVRodDef", "HarleyVRodRed", "GangBike" }.Where(b => Play.Find(b).activeSelf));
@@ -28,12 +28,12 @@ public class RideTests
 
 		Host.Axes["Horizontal"] = 1;
 		Play.Run(0.5f);
-		Assert.Equal(2.2f, Bike().FrontWheel.steerAngle, 3);
+		Assert.Equal(steer, Bike().FrontWheel.steerAngle, 3);
 		Assert.InRange(Play.Find(bike).transform.eulerAngles.z, 300, 359);
 		Host.Axes.Clear();
 		Host.Acceleration = new Vector3(-0.5f, 0, 0);
 		Host.Frame();
-		Assert.Equal(-1.1f, Bike().FrontWheel.steerAngle, 3);
+		Assert.Equal(-steer / 2, Bike().FrontWheel.steerAngle, 3);
 
 		Host.TouchAt = new Vector2(500, 300);
 		Host.Frame();

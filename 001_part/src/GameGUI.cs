@@ -109,7 +109,7 @@ public class GameGUI:MonoBehaviour{
 		DollarRect3=new LTRect(0.5f*w,0.3f*h,0.2f*w,0.1f*w);
 
 		if(PlayerPrefs.GetInt("SOUND",1)==0)
-		AudioListener.pause=false;
+		AudioListener.pause=true;
 		
 	}
 	// Update is called once per frame
@@ -134,7 +134,7 @@ public class GameGUI:MonoBehaviour{
 		else
 		{
 			
-		AudioListener.pause=false;
+		AudioListener.pause=PlayerPrefs.GetInt("SOUND",1)==0;
 		Time.timeScale=1;
 		
 		}
@@ -320,6 +320,7 @@ public class GameGUI:MonoBehaviour{
 				// Invoke runs on scaled time, and BikeCrashed set the scale to 0. Without this
 				// reset the reload would never fire.
 				Time.timeScale=1;
+				if(!IsInvoking("Reloadlevel"))
 				Invoke("Reloadlevel", 4);
 				if(HighScore<New_Score)
 				PlayerPrefs.SetInt(GameControl.BEST_SCORE_KEY,New_Score);
@@ -464,6 +465,7 @@ public class GameGUI:MonoBehaviour{
 		//=========== Near Miss ========================================================//
 		
 		MainGUI.fontSize=25;
+		GUI.BeginGroup (new Rect (0, 0, w, h));
 		Rect NearMissRect=new Rect(0.01f*w,0.01f*h,0.15f*w,0.15f*w);
 		Rect NearMissRect2=new Rect(0.51f*w,0.01f*h,0.15f*w,0.15f*w);
 		
@@ -484,6 +486,21 @@ public class GameGUI:MonoBehaviour{
 		
 		//==============================================================================//
 		
+				GUI.EndGroup ();
+				GUI.BeginGroup (new Rect (0.03f*w, 0.65f*h, 200,200));
+				
+				Rect BackgroundRect = new Rect (0, 0, 200,200);
+		        Rect NeedleRect = new Rect (94 , 25 , 12, 80);
+				
+				Vector2 pivot = new Vector2 (99.5f, 99.5f);
+				// The needle angle is speed*0.78-140 degrees. For example, 0 gives -140 and 180
+				// gives about 0. The pivot is the centre of the 200x200 dial.
+				GUIUtility.RotateAroundPivot(currentSpeed*0.78f-140, pivot); 
+					
+				Matrix4x4 matrixBackup = GUI.matrix;
+				
+				GUI.matrix = matrixBackup;
+				GUI.EndGroup ();
 		
 		if(isBoosted)
 				{
@@ -540,22 +557,6 @@ public class GameGUI:MonoBehaviour{
 					mainCamera.GetComponent<MotionBlur>().enabled=false;
 				}
 		
-		
-				GUI.EndGroup ();
-				GUI.BeginGroup (new Rect (0.03f*w, 0.65f*h, 200,200));
-				
-				Rect BackgroundRect = new Rect (0, 0, 200,200);
-		        Rect NeedleRect = new Rect (94 , 25 , 12, 80);
-				
-				Vector2 pivot = new Vector2 (99.5f, 99.5f);
-				// The needle angle is speed*0.78-140 degrees. For example, 0 gives -140 and 180
-				// gives about 0. The pivot is the centre of the 200x200 dial.
-				GUIUtility.RotateAroundPivot(currentSpeed*0.78f-140, pivot); 
-					
-				Matrix4x4 matrixBackup = GUI.matrix;
-				
-				GUI.matrix = matrixBackup;
-				GUI.EndGroup ();
 		
 	}
 	

@@ -136,7 +136,7 @@ public class MainMenuScript : MonoBehaviour
         MoreAppsStyle.active.background = (Texture2D)Resources.Load("btnMoreAppsPressed");
 
         // The pref defaults to 1, so sound shows as on when it has never been set.
-        if (PlayerPrefs.GetInt("SOUND", 1) == 1 || AudioListener.volume == 1)
+        if (PlayerPrefs.GetInt("SOUND", 1) == 1 && AudioListener.volume == 1)
             SoundBtnStyle.normal.background = (Texture2D)Resources.Load("btnSound");
         else
             SoundBtnStyle.normal.background = (Texture2D)Resources.Load("btnSoundPressed");
@@ -333,7 +333,7 @@ public class MainMenuScript : MonoBehaviour
         if (GUI.Button(RateBtnRect.rect, "", RateBtnStyle))
         {
             audio.Play();
-            SocialNetworks.ShareURL("VR Traffic Bike Racer","https://store.example/apps/details?id=com.example.vr.traffic.bike.racer");
+            Application.OpenURL("https://store.example/apps/details?id=com.example.vr.traffic.bike.racer");
         }
 
         if (GUI.Button(MoreAppsBtnRect.rect, "", MoreAppsStyle))

@@ -69,7 +69,7 @@ public class PlayerBike_Script : MonoBehaviour {
 	private float CenterOfMassValue;
 	
 	//SENSITIVITY VARIABLES
-	private int steerSensitivity = 1;
+	private float steerSensitivity = 1;
 	private int TiltRatio = (int) 9.7f;
 	
 	//VARIABLES FOR ACCELEROMETER
@@ -173,7 +173,7 @@ public class PlayerBike_Script : MonoBehaviour {
 		
 		if (GameControl.PlayerBike == "HarleyVRodDef"){
 			this.PlayerBike 		= PlayerBikes.HARLEYVROD_DEF;
-			this.steerSensitivity 	=  (int) 1.5f;
+			this.steerSensitivity 	=  (float) 1.5f;
 			this.TiltRatio 			=  (int) 11;
 			
 			this.Ragdoll = (GameObject) Instantiate(Resources.Load("OutLawBikerRagdoll"), Vector3.zero, Quaternion.identity);
@@ -184,7 +184,7 @@ public class PlayerBike_Script : MonoBehaviour {
 		}else if (GameControl.PlayerBike == "HarleyVRodRed"){
 			this.PlayerBike        = PlayerBikes.HARLEYVROD_RED;
 			this.CenterOfMassValue =  (float) 0.0f;
-			this.steerSensitivity  =  (int) 1;
+			this.steerSensitivity  =  (float) 1;
 			this.TiltRatio         =  (int) 5;
 			
 			this.Ragdoll = (GameObject) Instantiate(Resources.Load("OutlawHelmetRagdoll"), Vector3.zero, Quaternion.identity);
@@ -194,7 +194,7 @@ public class PlayerBike_Script : MonoBehaviour {
 			
 		}else if(GameControl.PlayerBike == "HayabusaBike"){
 			this.PlayerBike		  = PlayerBikes.HAYABUSA;
-			this.steerSensitivity =  (int) 1.2f;
+			this.steerSensitivity =  (float) 1.2f;
 			this.TiltRatio        =  (int) 15;
 			
 			this.Ragdoll = (GameObject) Instantiate(Resources.Load("HayabusaRagdoll"), Vector3.zero, Quaternion.identity);
@@ -208,7 +208,7 @@ public class PlayerBike_Script : MonoBehaviour {
 			
 		}else if(GameControl.PlayerBike == "HayabusaBikeBlue"){
 			this.PlayerBike		  = PlayerBikes.HAYABUSA_BLUE;
-			this.steerSensitivity =  (int) 1.2f;
+			this.steerSensitivity =  (float) 1.2f;
 			this.TiltRatio        =  (int) 15;
 			
 			this.Ragdoll = (GameObject) Instantiate(Resources.Load("HayabusaFemaleRagdoll"), Vector3.zero, Quaternion.identity);
@@ -468,13 +468,14 @@ public class PlayerBike_Script : MonoBehaviour {
 
 	/// <summary>
 	/// Only contacts with colliders named exactly as listed count as a crash. A collision with
-	/// several such contacts calls crashBike once per contact.
+	/// several such contacts calls crashBike once, for the first.
 	/// </summary>
 	public void OnCollisionEnter (Collision collision) {
 		foreach (ContactPoint contact in collision.contacts){
 			if(contact.otherCollider.name.Equals("SideCollider1") || contact.otherCollider.name.Equals("SideCollider2") || contact.otherCollider.name.Equals("Collider1") || contact.otherCollider.name.Equals("Collider2")){
 				crashBike();
 				GameControl.GetInstance().isCrashed = true;
+				break;
 			}
 		}
 	}
@@ -620,9 +621,7 @@ public class PlayerBike_Script : MonoBehaviour {
 		}
 		else if(diEntity == 6)
 		{
-			// Values 4 and 6 both move the same left moose sign, so it comes up twice as often.
-			// TmBridge, TmSpeedLimit and TmTemple are the only props picked once or never here.
-			TmMooseWarning.position = new Vector3(TmMooseWarning.position.x, TmMooseWarning.position.y, PositionZ + 10);
+			TmTemple.position = new Vector3(TmTemple.position.x, TmTemple.position.y, PositionZ + 10);
 		}
 		else if(diEntity == 7)
 		{
@@ -772,8 +771,7 @@ public class PlayerBike_Script : MonoBehaviour {
 			// Accelerometer input wins whenever it is non-zero. The keyboard is used only when the
 			// device reports exactly zero tilt.
 			steerInput = (Input.acceleration.x != 0) ? Input.acceleration.x : Input.GetAxis("Horizontal");
-			// steerSensitivity is an int, so values such as 1.5 or 1.2 become 1. The steer angle
-			// is therefore 2.2 times the input for every bike.
+			// The steer angle is the input times the bike's steerSensitivity plus 1.2.
 			FrontWheel.steerAngle = (this.steerSensitivity + 1.2f) * steerInput;
 		}
 		else

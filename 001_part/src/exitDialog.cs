@@ -14,8 +14,6 @@ public class exitDialog : MonoBehaviour  {
 	public static bool ExitDialog;
 
 	public void Start(){
-		// Freezes scaled game time while this component is active. Update and OnGUI still run.
-		Time.timeScale = 0;
 		// Centres a box half the screen wide and a third high. On 800x480 it starts at (200,160)
 		// and is 400x160.
 		boxStartX = ((Screen.width)/2)-((Screen.width)/4);
@@ -38,6 +36,8 @@ public class exitDialog : MonoBehaviour  {
 		{
 			count = 1;
 			ExitDialog=true;
+			// Freezes scaled game time while the dialog is shown. Update and OnGUI still run.
+			Time.timeScale = 0;
 		}
 	}
 	
@@ -60,6 +60,7 @@ public class exitDialog : MonoBehaviour  {
 			if(GUI.Button(new Rect(boxStartX+((Screen.width/3.5f)),boxStartY+((Screen.width/10)),(Screen.width/8),(Screen.width/14)), "",noButtonStyle)){
 				count =0;
 				ExitDialog = false;
+				Time.timeScale = 1;
 			}
 		}
 	}

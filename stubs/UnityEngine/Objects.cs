@@ -221,6 +221,7 @@ namespace UnityEngine
 	public class MonoBehaviour : Behaviour
 	{
 		public void Invoke(string methodName, float time) { Host.invokes.Add((this, methodName, Time.time + time)); }
+		public bool IsInvoking(string methodName) { return Host.invokes.Exists(i => i.owner == this && i.method == methodName); }
 
 		/// <summary>Runs the routine to its first yield at once.</summary>
 		public Coroutine StartCoroutine(IEnumerator routine)
