@@ -173,8 +173,8 @@ public class PlayerBike_Script : MonoBehaviour {
 		
 		if (GameControl.PlayerBike == "HarleyVRodDef"){
 			this.PlayerBike 		= PlayerBikes.HARLEYVROD_DEF;
-			this.steerSensitivity 	=  (float) 1.5f;
-			this.TiltRatio 			=  (int) 11;
+			this.steerSensitivity 	= 1.5f;
+			this.TiltRatio 			= 11;
 			
 			this.Ragdoll = (GameObject) Instantiate(Resources.Load("OutLawBikerRagdoll"), Vector3.zero, Quaternion.identity);
 			this.Ragdoll.SetActive(false);
@@ -183,9 +183,9 @@ public class PlayerBike_Script : MonoBehaviour {
 			
 		}else if (GameControl.PlayerBike == "HarleyVRodRed"){
 			this.PlayerBike        = PlayerBikes.HARLEYVROD_RED;
-			this.CenterOfMassValue =  (float) 0.0f;
-			this.steerSensitivity  =  (float) 1;
-			this.TiltRatio         =  (int) 5;
+			this.CenterOfMassValue = 0.0f;
+			this.steerSensitivity  = 1;
+			this.TiltRatio         = 5;
 			
 			this.Ragdoll = (GameObject) Instantiate(Resources.Load("OutlawHelmetRagdoll"), Vector3.zero, Quaternion.identity);
 			this.Ragdoll.SetActive(false);
@@ -194,8 +194,8 @@ public class PlayerBike_Script : MonoBehaviour {
 			
 		}else if(GameControl.PlayerBike == "HayabusaBike"){
 			this.PlayerBike		  = PlayerBikes.HAYABUSA;
-			this.steerSensitivity =  (float) 1.2f;
-			this.TiltRatio        =  (int) 15;
+			this.steerSensitivity = 1.2f;
+			this.TiltRatio        = 15;
 			
 			this.Ragdoll = (GameObject) Instantiate(Resources.Load("HayabusaRagdoll"), Vector3.zero, Quaternion.identity);
 			this.Ragdoll.SetActive(false);
@@ -208,8 +208,8 @@ public class PlayerBike_Script : MonoBehaviour {
 			
 		}else if(GameControl.PlayerBike == "HayabusaBikeBlue"){
 			this.PlayerBike		  = PlayerBikes.HAYABUSA_BLUE;
-			this.steerSensitivity =  (float) 1.2f;
-			this.TiltRatio        =  (int) 15;
+			this.steerSensitivity = 1.2f;
+			this.TiltRatio        = 15;
 			
 			this.Ragdoll = (GameObject) Instantiate(Resources.Load("HayabusaFemaleRagdoll"), Vector3.zero, Quaternion.identity);
 			this.Ragdoll.SetActive(false);
@@ -386,12 +386,12 @@ public class PlayerBike_Script : MonoBehaviour {
 		
 		// A braking touch overrides the torque set above, so this check must stay after SteerBike.
 		// Touch y is flipped to match the top-left origin of BrakeRect.
-		foreach(Touch touchPerson in Input.touches)
+		foreach(Touch touch in Input.touches)
 		{
-			if (touchPerson.phase == TouchPhase.Ended || touchPerson.phase == TouchPhase.Canceled) {
+			if (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled) {
 				continue;
 			}
-			Vector2 point = new Vector2(touchPerson.position.x, Screen.height - touchPerson.position.y);
+			Vector2 point = new Vector2(touch.position.x, Screen.height - touch.position.y);
 			if (BrakeRect.Contains(point)) {
 				RearWheel.motorTorque = 0.0f;
 				FrontWheel.brakeTorque = 200;
@@ -492,13 +492,13 @@ public class PlayerBike_Script : MonoBehaviour {
 		
 		Component[] rigidbodies = Ragdoll.GetComponentsInChildren( typeof(Rigidbody) );
 		
-		foreach (Rigidbody diBody in rigidbodies) {
+		foreach (Rigidbody body in rigidbodies) {
 			// Continuous detection keeps the fast-moving ragdoll parts from passing through the
 			// road.
-			diBody.collisionDetectionMode = CollisionDetectionMode.ContinuousDynamic;
-			diBody.velocity = lastVel * 0.5f;
-			diBody.angularVelocity = lastAngVel * 0.5f;
-			diBody.interpolation = RigidbodyInterpolation.Interpolate;
+			body.collisionDetectionMode = CollisionDetectionMode.ContinuousDynamic;
+			body.velocity = lastVel * 0.5f;
+			body.angularVelocity = lastAngVel * 0.5f;
+			body.interpolation = RigidbodyInterpolation.Interpolate;
 		}
 		
 		audio.clip = au_crashSound;
@@ -534,10 +534,10 @@ public class PlayerBike_Script : MonoBehaviour {
 	public void SetTrack() {
 		// Positions are cut to whole units before comparing. Each tile counts as passed once the
 		// bike is 100 to 150 units into it.
-		long bikeZ   = (long) (int) _transform.position.z;
-		long track1Z = (long) (int) HighwayTrack1.transform.position.z;
-		long track2Z = (long) (int) HighwayTrack2.transform.position.z;
-		long track3Z = (long) (int) HighwayTrack3.transform.position.z;
+		int bikeZ   = (int) _transform.position.z;
+		int track1Z = (int) HighwayTrack1.transform.position.z;
+		int track2Z = (int) HighwayTrack2.transform.position.z;
+		int track3Z = (int) HighwayTrack3.transform.position.z;
 		
 		// The three tiles leapfrog one another. Passing tile 1 moves tile 3 to 1097.2 units beyond
 		// tile 1, and so on in a cycle. The Placed flags stop the same tile from being moved again
@@ -588,13 +588,13 @@ public class PlayerBike_Script : MonoBehaviour {
 	{
 		// The integer Random.Range excludes its upper bound, so this gives 1 to 9. Each value
 		// moves one prop to 10 units past the new tile's start.
-		int diEntity = Random.Range(1, 10);
+		int prop = Random.Range(1, 10);
 		
-		if(diEntity == 1)
+		if(prop == 1)
 		{
 			TmBridge.position = new Vector3(TmBridge.position.x, TmBridge.position.y, PositionZ + 10);
 		}
-		else if(diEntity == 2)
+		else if(prop == 2)
 		{
 			TmBanner.position = new Vector3(TmBanner.position.x, TmBanner.position.y, PositionZ + 10);
 			
@@ -607,31 +607,31 @@ public class PlayerBike_Script : MonoBehaviour {
 			else
 				TmBanner.transform.Find("welcome").renderer.material.mainTexture = texCarRacing;
 		}
-		else if(diEntity == 3)
+		else if(prop == 3)
 		{
 			TmSpeedLimit.position = new Vector3(TmSpeedLimit.position.x, TmSpeedLimit.position.y, PositionZ + 10);
 		}
-		else if(diEntity == 4)
+		else if(prop == 4)
 		{
 			TmMooseWarning.position = new Vector3(TmMooseWarning.position.x, TmMooseWarning.position.y, PositionZ + 10);
 		}
-		else if(diEntity == 5)
+		else if(prop == 5)
 		{
 			TmWoodFences.position = new Vector3(TmWoodFences.position.x, TmWoodFences.position.y, PositionZ + 10);
 		}
-		else if(diEntity == 6)
+		else if(prop == 6)
 		{
 			TmTemple.position = new Vector3(TmTemple.position.x, TmTemple.position.y, PositionZ + 10);
 		}
-		else if(diEntity == 7)
+		else if(prop == 7)
 		{
 			TmWoodFencesRight.position = new Vector3(TmWoodFencesRight.position.x, TmWoodFencesRight.position.y, PositionZ + 10);
 		}
-		else if(diEntity == 8)
+		else if(prop == 8)
 		{
 			TmMooseWarningRight.position = new Vector3(TmMooseWarningRight.position.x, TmMooseWarningRight.position.y, PositionZ + 10);
 		}
-		else if(diEntity == 9)
+		else if(prop == 9)
 		{
 			TmSpeedLimitRight.position = new Vector3(TmSpeedLimitRight.position.x, TmSpeedLimitRight.position.y, PositionZ + 10);
 		}
@@ -799,7 +799,7 @@ public class PlayerBike_Script : MonoBehaviour {
 				}
 			}
 			
-			CurrentGear =(int) gear;
+			CurrentGear = gear;
 		}
 		
 		// When under the RPM floor, the highest gear whose ratio keeps RPM above the minimum is
@@ -815,7 +815,7 @@ public class PlayerBike_Script : MonoBehaviour {
 				}
 			}
 			
-			CurrentGear =(int) gear;
+			CurrentGear = gear;
 		}
 	}
 }
