@@ -289,8 +289,7 @@ public class GameGUI:MonoBehaviour{
         
         // This forces full opacity so drawing after the popup is not left faded.
         Color guiColor = GUI.color;
-		float alpha = 1.0f;
-		guiColor.a = alpha;
+		guiColor.a = 1.0f;
 		GUI.color = guiColor;
 		
 
@@ -334,8 +333,6 @@ public class GameGUI:MonoBehaviour{
 				string txt2BestScore=string.Empty+(HighScore<=New_Score?New_Score:HighScore);
 				string txt2CurrentScore=string.Empty+(HighScore<=New_Score?New_Score:HighScore);
 				
-				string Best_PlayerName=string.Empty+PlayerPrefs.GetInt(GameControl.GAME_BESTSCORE_KEY);
-				string Current_PlayerName=string.Empty+PlayerPrefs.GetInt(GameControl.GAME_BESTSCORE_KEY);
 				
 				GUI.DrawTexture(new Rect(Screen.width*0.05f,Screen.height*0.16f,Screen.width*0.4f,Screen.width*0.4f),GameOverDlgTex);
 				GUI.DrawTexture(new Rect(Screen.width*0.55f,Screen.height*0.16f,Screen.width*0.4f,Screen.width*0.4f),GameOverDlgTex2);
@@ -459,8 +456,6 @@ public class GameGUI:MonoBehaviour{
 	/// </summary>
 	public virtual IEnumerator  SetHUD()
 	{
-		bool ActiveMotionBlur=true;
-		bool isBoosted=GameControl.isBoosted;
 		
 		//=========== Near Miss ========================================================//
 		
@@ -502,7 +497,7 @@ public class GameGUI:MonoBehaviour{
 				GUI.matrix = matrixBackup;
 				GUI.EndGroup ();
 		
-		if(isBoosted)
+		if(GameControl.isBoosted)
 				{
 				
 				if(BoostBarsCount>0)
@@ -545,7 +540,7 @@ public class GameGUI:MonoBehaviour{
 
 					// Without boost, the blur eases from 0.5 to 0.2 over two seconds before
 					// turning off.
-					if(mainCamera.GetComponent<MotionBlur>().enabled==ActiveMotionBlur)
+					if(mainCamera.GetComponent<MotionBlur>().enabled)
 					{
 					mainCamera.GetComponent<MotionBlur>().blurAmount=0.5f;
 					yield return new WaitForSeconds(1);
@@ -699,8 +694,8 @@ public class GameGUI:MonoBehaviour{
 							// The first player element and the first score element are taken as
 							// the leaderboard top. An empty leaderboard or a non-numeric score
 							// throws here, and nothing is saved.
-							string BestScoredPlayerName = (xml.GetElementsByTagName("player")[0].Attributes as System.Xml.XmlAttributeCollection).GetNamedItem("username").Value;
-							int BestScore = int.Parse((xml.GetElementsByTagName("score")[0].Attributes as System.Xml.XmlAttributeCollection).GetNamedItem("score").Value);
+							string BestScoredPlayerName = xml.GetElementsByTagName("player")[0].Attributes.GetNamedItem("username").Value;
+							int BestScore = int.Parse(xml.GetElementsByTagName("score")[0].Attributes.GetNamedItem("score").Value);
 							PlayerPrefs.SetString(GameControl.GAME_BESTSCORED_PLAYER_KEY,BestScoredPlayerName);
          					PlayerPrefs.SetInt(GameControl.GAME_BESTSCORE_KEY,BestScore);
          					PlayerPrefs.Save();
@@ -716,10 +711,10 @@ public class GameGUI:MonoBehaviour{
 	
 	public virtual bool CheckInternet()
 	{
-	bool bl= Network.player.ipAddress.ToString()=="0.0.0.0"?false:true;
+	bool connected= Network.player.ipAddress!="0.0.0.0";
 		
-	Debug.Log("INTERNET ========================> "+Network.player.ipAddress.ToString());
-	return bl;
+	Debug.Log("INTERNET ========================> "+Network.player.ipAddress);
+	return connected;
 		
 		
 	}
