@@ -313,15 +313,11 @@ public class MainMenuScript : MonoBehaviour
     /// </summary>
     public void MapMenu()
     {
-        float a = 1;
+        Color color = GUI.color;
 
-        Color alpha = GUI.color;
+        color.a = 1;
 
-        alpha.a = a;
-
-        Color u;
-
-        GUI.color = u = alpha;
+        GUI.color = color;
 
         if (GUI.Button(PlayBtnRect.rect, "", PlayBtnStyle))
         {
