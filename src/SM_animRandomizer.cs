@@ -14,7 +14,7 @@ public class SM_animRandomizer : MonoBehaviour
 	{
 		// The int Random.Range excludes the maximum, so the index runs from 0 to Length-1. An
 		// empty list throws here.
-		actualAnim = animList[(int)Mathf.Round(Random.Range(0, animList.Length))];
+		actualAnim = animList[Random.Range(0, animList.Length)];
 		
 		this.animation.Play(actualAnim.name);
 		

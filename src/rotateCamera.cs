@@ -9,9 +9,9 @@ public class rotateCamera : MonoBehaviour  {
 		// Turns half a degree per frame around world Y, so the speed follows frame rate. The flag
 		// picks the direction.
 		if(isrotatebike)
-			transform.transform.Rotate(0, 0.5f, 0,Space.World);
+			transform.Rotate(0, 0.5f, 0,Space.World);
 		else
-			transform.transform.Rotate(0, -0.5f, 0,Space.World);
+			transform.Rotate(0, -0.5f, 0,Space.World);
 	}
 	
 	public void Main () {
