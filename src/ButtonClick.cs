@@ -80,9 +80,7 @@ public class ButtonClick : MonoBehaviour {
 		if (async != null)
 		{
 			loadSlider.value = async.progress;
-			var progress = loadSlider.value * 100;
-			var up = (int)(progress);
-			LoadText.text = ""+up+"%";
+			LoadText.text = ""+(int)(loadSlider.value * 100)+"%";
 		}
 	}
 

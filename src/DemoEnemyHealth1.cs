@@ -76,10 +76,10 @@ public class DemoEnemyHealth1 : MonoBehaviour {
 	Rect getRectAngle()
 	{
 		distance = Vector3.Distance(transform.position, Camera.main.transform.position);
-		// 57.29578 converts radians to degrees. With diameter 0.5 at distance 10, the angle is
+		// Mathf.Rad2Deg converts radians to degrees. With diameter 0.5 at distance 10, the angle is
 		// about 2.86 degrees; on a 1080-pixel screen with a 60 degree FOV that gives about 51
 		// pixels, which the clamp raises to 80.
-		angularSize = diameter / distance * 57.29578f;
+		angularSize = diameter / distance * Mathf.Rad2Deg;
 		pixelSize = (angularSize * Screen.height) / (Camera.main.fieldOfView);
 
 		scrPos = Camera.main.WorldToScreenPoint(transform.position);
@@ -93,7 +93,7 @@ public class DemoEnemyHealth1 : MonoBehaviour {
 	{
 		
 		distance = Vector3.Distance(transform.position, zoomCamera.transform.position);
-		angularSize = diameter / distance * 57.29578f;
+		angularSize = diameter / distance * Mathf.Rad2Deg;
 		pixelSize = (angularSize * Screen.height) / (zoomCamera.fieldOfView);
 		
 		scrPos = zoomCamera.WorldToScreenPoint(transform.position);
@@ -118,7 +118,7 @@ public class DemoEnemyHealth1 : MonoBehaviour {
 				audio.PlayOneShot (EnemyDestroy, 10);
 
 				Destroy(turret,0.1f);
-				GameObject G = Instantiate(DesrtyParticle,positiondestroy.transform.position,transform.rotation) as GameObject;
+				Instantiate(DesrtyParticle,positiondestroy.transform.position,transform.rotation);
 
 				GameObject g2 = Instantiate(TurretDestroy,body.transform.position,transform.rotation) as GameObject;
 				Destroy(g2,1.4f);

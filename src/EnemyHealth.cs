@@ -68,7 +68,7 @@ public class EnemyHealth : MonoBehaviour {
 	{
 		
 		distance = Vector3.Distance(transform.position, Camera.main.transform.position);
-		angularSize = diameter / distance * 57.29578f;
+		angularSize = diameter / distance * Mathf.Rad2Deg;
 		pixelSize = (angularSize * Screen.height) / (Camera.main.fieldOfView);
 		
 		scrPos = Camera.main.WorldToScreenPoint(transform.position);
@@ -81,7 +81,7 @@ public class EnemyHealth : MonoBehaviour {
 	{
 		
 		distance = Vector3.Distance(transform.position, zoomCamera.transform.position);
-		angularSize = diameter / distance * 57.29578f;
+		angularSize = diameter / distance * Mathf.Rad2Deg;
 		pixelSize = (angularSize * Screen.height) / (zoomCamera.fieldOfView);
 		
 		scrPos = zoomCamera.WorldToScreenPoint(transform.position);
@@ -105,7 +105,7 @@ public class EnemyHealth : MonoBehaviour {
 				audio.PlayOneShot (EnemyDestroy, 10);
 				
 				Destroy(turret,0.1f);
-				GameObject G = Instantiate(DesrtyParticle,positiondestroy.transform.position,transform.rotation) as GameObject;
+				Instantiate(DesrtyParticle,positiondestroy.transform.position,transform.rotation);
 				
 				GameObject g2 = Instantiate(TurretDestroy,body.transform.position,transform.rotation) as GameObject;
 				Destroy(g2,1.4f);

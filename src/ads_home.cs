@@ -5,15 +5,15 @@ public class ads_home : MonoBehaviour
     /// <summary>
     /// Static, so it survives scene reloads; the splash shows only on the first load per run.
     /// </summary>
-    public static bool cc;
+    public static bool splashShown;
 	// Use this for initialization
     void Start()
     {
         MenuManager1.isMission = false;
-        if (cc == false)
+        if (splashShown == false)
         {
             StartApp.StartAppWrapper.showSplash();/// running the startapp splash ad at start
-            cc = true;//// making true if startapp ads came one time to available leve load
+            splashShown = true;//// making true if startapp ads came one time to available leve load
         }
         else
         {

@@ -12,7 +12,7 @@ public class health : MonoBehaviour
     Rect PlayerRectBG;
 
 
-    float flt;
+    float healthFraction;
     float wallint = 5;
 
 
@@ -20,15 +20,14 @@ public class health : MonoBehaviour
     void Start()
     {
 
-        flt = 1.0f;
+        healthFraction = 1.0f;
 
         // Computed once here, so the background keeps its start-up screen size.
         PlayerRectBG = new Rect(Screen.width * 0.01f, Screen.height * 0.1f, Screen.width * 0.2f, Screen.height * 0.05f);
     }
     void OnGUI()
     {
-        float health = PlayerCollision.playerhealth;
-        flt = ((float)health / 100.0f);     // We want to show a floating point 0.0f-1.0f from a 0-100 health value.
+        healthFraction = PlayerCollision.playerhealth / 100.0f;     // We want to show a floating point 0.0f-1.0f from a 0-100 health value.
    
 
         // Only render the player health bar if there's health
@@ -38,7 +37,7 @@ public class health : MonoBehaviour
 
             // Fill width scales with health; at 50 health it spans 0.076 of screen width. Drawn
             // after the background so it sits on top.
-            GUI.DrawTexture(new Rect(Screen.width * 0.05f,Screen.height * 0.118f , Screen.width * flt * 0.152f, Screen.height*0.015f), PlayerClockFG);
+            GUI.DrawTexture(new Rect(Screen.width * 0.05f,Screen.height * 0.118f , Screen.width * healthFraction * 0.152f, Screen.height*0.015f), PlayerClockFG);
 
         }
     }

@@ -26,7 +26,7 @@ public class TankTests
 	[Fact]
 	public void TheMenuStartsHiddenAndItsButtonsSwitchPanelsAndAds()
 	{
-		ads_home.cc = false;
+		ads_home.splashShown = false;
 		Tank(0);
 		Assert.True(Play.Happened("ad: splash"));
 		Assert.All(Host.Objects.Select(g => g.GetComponent<Text>()).Where(t => t != null && t.name != "LoadText"), t => Assert.False(t.enabled));
