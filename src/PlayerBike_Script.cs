@@ -73,9 +73,9 @@ public class PlayerBike_Script : MonoBehaviour {
 	private int TiltRatio = (int) 9.7f;
 	
 	//VARIABLES FOR ACCELEROMETER
-	private float AccelerometerUpdateInterval = 1.0f / 60.0f;     
-	private float LowPassKernelWidthInSeconds = 1.0f;   
-	private float LowPassFilterFactor = (1.0f / 60.0f) / 1.0f;
+	private const float AccelerometerUpdateInterval = 1.0f / 60.0f;     
+	private const float LowPassKernelWidthInSeconds = 1.0f;   
+	private float LowPassFilterFactor = AccelerometerUpdateInterval / LowPassKernelWidthInSeconds;
 	private Vector3 lowPassValue = Vector3.zero;
 	
 	//HOLD REFERENCES TO HIGHWAY TILE GAME OBJECTS
